@@ -59,9 +59,8 @@ namespace Mind_Warp
         /// <returns>A random integer.</returns>
         public static int GetRandomInteger(int Min, int Max)
         {
-            // Random.Next excludes its upper bound, so adding 1 makes Max reachable. This
-            // overflows when Max is int.MaxValue.
-            return randomize.Next(Min, Max + 1);
+            // Random.NextInt64 excludes its upper bound, so adding 1 makes Max reachable.
+            return (int)randomize.NextInt64(Min, (long)Max + 1);
         }
 
         /// <summary>
@@ -93,8 +92,8 @@ namespace Mind_Warp
         /// <returns>The wrapped angle.</returns>
         public static float WrapAngle360(float angle)
         {
-            // Only one step of 360 is applied each way, so the result is in range only for inputs
-            // in [-360, 720). For example, -30 becomes 330 and 370 becomes 10.
+            // Every angle wraps into [0, 360). For example, -30 becomes 330 and 730 becomes 10.
+            angle %= 360;
             if (angle < 0) angle += 360;
             if (angle >= 360) angle -= 360;
             return angle;
