@@ -22,7 +22,7 @@ namespace Mind_Warp
         {
             // Atan2 takes (X, -Y), so 0 radians points up (negative Y on screen) and angles grow
             // clockwise. (0, -1) gives 0 and (1, 0) gives pi/2.
-            return (float)(Math.Atan2(Vector.X, -Vector.Y));
+            return (float)Math.Atan2(Vector.X, -Vector.Y);
         }
 
         /// <summary>
@@ -120,12 +120,12 @@ namespace Mind_Warp
         public static Color Color_Pastel()
         {
             // Each channel is in 128..255, which keeps colours light.
-            return new Color((byte)randomize.Next(128, 256), (byte)randomize.Next(128, 256), (byte)randomize.Next(128, 256));
+            return new Color(randomize.Next(128, 256), randomize.Next(128, 256), randomize.Next(128, 256));
         }
 
         public static Color Color_All()
         {
-            return new Color((byte)randomize.Next(0, 256), (byte)randomize.Next(0, 256), (byte)randomize.Next(0, 256));
+            return new Color(randomize.Next(0, 256), randomize.Next(0, 256), randomize.Next(0, 256));
         }
 
         #endregion
