@@ -40,8 +40,8 @@ namespace Mind_Warp
         /// <summary>
         /// Creates a vector between Target and Source.
         /// </summary>
-        /// <param Name="Source">Source of the vector.</param>
-        /// <param Name="Target">Target that the vector is created for.</param>
+        /// <param name="Source">Source of the vector.</param>
+        /// <param name="Target">Target that the vector is created for.</param>
         /// <returns>The normalized direction from Source to Target.</returns>
         public static Vector2 PointTo(Vector2 Source, Vector2 Target)
         {
